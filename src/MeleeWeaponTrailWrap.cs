@@ -54,8 +54,7 @@ public class MeleeWeaponTrailWrap
             // This uses UnityEngine.Object equality, so a destroyed object compares equal to nil.
             // A value that is not a UnityEngine.Object fails the cast above and is raised as a Lua
             // error.
-            bool o = arg0 == arg1;
-            LuaInterface.LuaDLL.lua_pushboolean(L, o);
+            LuaInterface.LuaDLL.lua_pushboolean(L, arg0 == arg1);
             return 1;
         }
         catch (System.Exception e)
